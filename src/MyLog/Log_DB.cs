@@ -11,12 +11,13 @@ namespace MyLog
         public const string str_TenTepNhatKy = "Log_DB.txt";
 
         /// <summary>
-        /// Thêm một dòng: thời điểm, tên bảng, nội dung lỗi
+        /// Thêm một dòng: thời điểm, tên bảng, nội dung lỗi (nội dung nhiều dòng được nối lại thành một dòng)
         /// </summary>
         public void setLog(string table, string message)
         {
             string duongDan = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, str_TenTepNhatKy);
-            File.AppendAllText(duongDan, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\t" + table + "\t" + message + Environment.NewLine);
+            string noiDung = string.Join(" ", message.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
+            File.AppendAllText(duongDan, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\t" + table + "\t" + noiDung + Environment.NewLine);
         }
     }
 }
