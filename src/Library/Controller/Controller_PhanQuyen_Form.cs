@@ -14,6 +14,7 @@ namespace Library.Controller
         {
             PhanQuyen_Form.ViTriRec = Convert.ToInt32(dr[fn_ViTriRec]);
             PhanQuyen_Form.ID_Form = dr[fn_ID_Form].ToString();
+            PhanQuyen_Form.ID_Module = Convert.ToInt32(dr[fn_ID_Module]);
             PhanQuyen_Form.DienGiai = dr[fn_DienGiai].ToString();
         }
         public static bool doSAVE(DataTable dtData)
@@ -28,7 +29,7 @@ namespace Library.Controller
                     {
                         case DataRowState.Modified:
                             setPhanQuyen_Form(ref PhanQuyen_Form, dr);
-                            PhanQuyen_Form.ID_Form_find = dr[fn_ID_Form].ToString();
+                            PhanQuyen_Form.ID_Form_find = dr[fn_ID_Form, DataRowVersion.Original].ToString();
                             PhanQuyen_Form.doUpdate();
                             PhanQuyen_Form.doUpdateList();
                             break;

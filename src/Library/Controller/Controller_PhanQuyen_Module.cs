@@ -53,9 +53,7 @@ namespace Library.Controller
                         //regionUPDATE
                         case DataRowState.Modified:
                             setPhanQuyen_Module(ref myPhanQuyen_Module, dr);
-                            // The lookup key is set from the row's current ID, so an update whose
-                            // ID itself was edited would look up the new value, not the old one.
-                            myPhanQuyen_Module.ID_Module_find = Convert.ToInt32(dr["ID_Module"]);
+                            myPhanQuyen_Module.ID_Module_find = Convert.ToInt32(dr["ID_Module", DataRowVersion.Original]);
                             //Cập nhật
                             myPhanQuyen_Module.doUpdate();
                             break;//endregion

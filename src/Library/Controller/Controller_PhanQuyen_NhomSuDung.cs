@@ -28,7 +28,7 @@ namespace Library.Controller
                     {
                         case DataRowState.Modified:
                             setPhanQuyen_NhomSuDung(ref PhanQuyen_NhomSuDung, dr);
-                            PhanQuyen_NhomSuDung.NhomSuDung_find = Convert.ToInt32(dr["NhomSuDung"]);
+                            PhanQuyen_NhomSuDung.NhomSuDung_find = Convert.ToInt32(dr["NhomSuDung", DataRowVersion.Original]);
                             PhanQuyen_NhomSuDung.doUpdate();
                             break;
                         case DataRowState.Added:

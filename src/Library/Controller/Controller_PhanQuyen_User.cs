@@ -30,7 +30,7 @@ namespace Library.Controller
                    {
                        case DataRowState.Modified:
                            setPhanQuyen_User(ref _PhanQuyen_User, dr);
-                           _PhanQuyen_User.UserName_find = dr[Cls_PhanQuyen_User.fn_UserName].ToString();
+                           _PhanQuyen_User.UserName_find = dr[Cls_PhanQuyen_User.fn_UserName, DataRowVersion.Original].ToString();
                            _PhanQuyen_User.doUpdate();
                            break;
                        case DataRowState.Added:
@@ -63,7 +63,7 @@ namespace Library.Controller
            foreach (DataRow dr in drc)
            {
                if (dr.RowState == DataRowState.Deleted)
-                   break;
+                   continue;
                string col_UserName=dr[Cls_PhanQuyen_User.fn_UserName].ToString();
                if (dr.RowState == DataRowState.Added)
                {
