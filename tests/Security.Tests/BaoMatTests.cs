@@ -6,10 +6,7 @@ public class BaoMatTests : CoSoDuLieuTrong
 {
     public BaoMatTests()
     {
-        ThemNhom(1, BaoMat.GROUP_ADMIN, "Quản trị hệ thống");
-        ThemNhom(2, 5, "Kế toán");
-        ThemNguoiDung("administrator", "Quản trị viên", "admin", BaoMat.GROUP_ADMIN);
-        ThemNguoiDung("an", "Nguyễn Văn An", "123", 5);
+        ThemQuanTriVaKeToan();
     }
 
     [Fact]

@@ -40,6 +40,17 @@ public abstract class CoSoDuLieuTrong
         ThemDong(Cls_PhanQuyen_Form.getDataTable_NULL(), Controller_PhanQuyen_Form.doCHECK, Controller_PhanQuyen_Form.doSAVE, viTriRec, idForm, idModule, dienGiai);
     }
 
+    /// <summary>
+    /// Nhóm quản trị với người dùng administrator (mật khẩu admin), nhóm kế toán (5) với người dùng an (mật khẩu 123)
+    /// </summary>
+    protected static void ThemQuanTriVaKeToan()
+    {
+        ThemNhom(1, BaoMat.GROUP_ADMIN, "Quản trị hệ thống");
+        ThemNhom(2, 5, "Kế toán");
+        ThemNguoiDung("administrator", "Quản trị viên", "admin", BaoMat.GROUP_ADMIN);
+        ThemNguoiDung("an", "Nguyễn Văn An", "123", 5);
+    }
+
     static void ThemDong(DataTable luoi, Action<DataTable> kiemTra, Func<DataTable, bool> luu, params object[] giaTri)
     {
         luoi.Rows.Add(giaTri);

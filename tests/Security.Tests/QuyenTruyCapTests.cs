@@ -7,10 +7,7 @@ public class QuyenTruyCapTests : CoSoDuLieuTrong
 {
     public QuyenTruyCapTests()
     {
-        ThemNhom(1, BaoMat.GROUP_ADMIN, "Quản trị hệ thống");
-        ThemNhom(2, 5, "Kế toán");
-        ThemNguoiDung("administrator", "Quản trị viên", "admin", BaoMat.GROUP_ADMIN);
-        ThemNguoiDung("an", "Nguyễn Văn An", "123", 5);
+        ThemQuanTriVaKeToan();
         ThemModule(1, "Kế toán");
         ThemModule(2, "Kho");
         ThemForm(1, "frmPhieuThu", 1, "Phiếu thu");
