@@ -20,6 +20,7 @@ public class FormTests : CoSoDuLieuTrong
         Assert.Equal(new object[] { 1, 2, 2 }, Cot(luoi, "ID_Module"));
         luoi.Rows[0]["ID_Form"] = "frmPhieuThuTien"; // sửa cả khóa: lưu phải tìm theo mã cũ
         luoi.Rows[0]["DienGiai"] = "Phiếu thu tiền";
+        luoi.Rows[0]["ViTriRec"] = 4; // sửa khóa và vị trí trong cùng một lần lưu
         luoi.Rows[1]["ViTriRec"] = 5;
         luoi.Rows[2].Delete();
         Controller_PhanQuyen_Form.doCHECK(luoi);
@@ -29,6 +30,7 @@ public class FormTests : CoSoDuLieuTrong
         Assert.Equal(new object[] { "frmPhieuThuTien", "frmNhapKho" }, Cot(luoi, "ID_Form"));
         Assert.Equal(new object[] { "Phiếu thu tiền", "Nhập kho" }, Cot(luoi, "DienGiai"));
         Assert.Equal(new object[] { 1, 2 }, Cot(luoi, "ID_Module")); // sửa dòng không xóa module của form
+        Assert.Equal(new object[] { 4, 5 }, Cot(luoi, "ViTriRec"));
         Assert.Equal(5, Cls_PhanQuyen_Form.getMaxSTT());
         Assert.Equal("frmNhapKho", Cls_PhanQuyen_Form.getIdBySTT(5));
 

@@ -30,8 +30,8 @@ namespace Library.Controller
                         case DataRowState.Modified:
                             setPhanQuyen_Form(ref PhanQuyen_Form, dr);
                             PhanQuyen_Form.ID_Form_find = dr[fn_ID_Form, DataRowVersion.Original].ToString();
-                            PhanQuyen_Form.doUpdate();
                             PhanQuyen_Form.doUpdateList();
+                            PhanQuyen_Form.doUpdate();
                             break;
                         case DataRowState.Added:
                             setPhanQuyen_Form(ref PhanQuyen_Form, dr);
