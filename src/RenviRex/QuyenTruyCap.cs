@@ -22,7 +22,7 @@ namespace RenviRex
         static private bool _isChangeData;
         private static void CheckQuyenTruyCap(string iD_Form)
         {
-
+            IsAccessFrom = false; IsChangeData = false;
             if (iD_Form != string.Empty)
             {
                 // check administrator
@@ -89,9 +89,9 @@ namespace RenviRex
                     i++;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                throw ex;
+                throw;
             }
         }
         public static string STR_ADMINISTRATOR = "administrator";

@@ -58,6 +58,7 @@ public class QuyenNhomTests : CoSoDuLieuTrong
     public void QuyenModule_TruyVanTheoNhomVaTheoModule()
     {
         ThemNhom(2, 6, "Kho");
+        Assert.Equal(0, Cls_PhanQuyen_NhomSuDung_Module.getMaxIdAuto()); // bảng trống
         new Cls_PhanQuyen_NhomSuDung_Module(5, 1, true, false).doInsert();
         new Cls_PhanQuyen_NhomSuDung_Module(5, 2, false, false).doInsert();
         new Cls_PhanQuyen_NhomSuDung_Module(6, 2, true, false).doInsert();

@@ -28,19 +28,22 @@ public class QuyenTruyCapTests : CoSoDuLieuTrong
     public void QuyenForm_TheoNhomCuaNguoiDung_TuChoiCoCanhBao()
     {
         Assert.True(DangNhap("an", "123"));
-        bool xemPhieuThu = false, suaPhieuThu = true, xemNhapKho = true;
+        bool xemPhieuThu = false, suaPhieuThu = true, xemNhapKho = true, xemKhongTen = true;
 
         int soHop = DongHopThongBao(() =>
         {
             xemPhieuThu = QuyenTruyCap.CheckIsAccessFrom("frmPhieuThu");
             suaPhieuThu = QuyenTruyCap.CheckIsChangeData("frmPhieuThu");
             xemNhapKho = QuyenTruyCap.CheckIsAccessFrom("frmNhapKho");
+            QuyenTruyCap.CheckIsAccessFrom("frmPhieuThu");
+            xemKhongTen = QuyenTruyCap.CheckIsAccessFrom(""); // không giữ quyền của form trước
         });
 
         Assert.True(xemPhieuThu);
         Assert.False(suaPhieuThu);
         Assert.False(xemNhapKho);
-        Assert.Equal(2, soHop);
+        Assert.False(xemKhongTen);
+        Assert.Equal(3, soHop);
     }
 
     [Fact]

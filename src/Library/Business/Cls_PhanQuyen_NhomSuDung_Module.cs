@@ -190,7 +190,8 @@ namespace Library.Business
             try
             {
                 cnnObj.Open();
-                return (int)cmdObj.ExecuteScalar();
+                object maxID = cmdObj.ExecuteScalar();
+                return maxID == DBNull.Value ? 0 : (int)maxID;
             }
             catch (SqlException ex)
             {
