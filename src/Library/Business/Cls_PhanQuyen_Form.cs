@@ -439,7 +439,7 @@ namespace Library.Business
             }
             finally
             {
-                if (cmd != null) conn.Dispose();
+                if (cmd != null) cmd.Dispose();
                 if (conn != null) conn.Close();
             }
         }
@@ -469,7 +469,7 @@ namespace Library.Business
             }
             finally
             {
-                if (cmd != null) conn.Dispose();
+                if (cmd != null) cmd.Dispose();
                 if (conn != null) conn.Close();
             }
         }
@@ -498,7 +498,7 @@ namespace Library.Business
             }
             finally
             {
-                if (cmd != null) conn.Dispose();
+                if (cmd != null) cmd.Dispose();
                 if (conn != null) conn.Close();
             }
         }
@@ -527,7 +527,7 @@ namespace Library.Business
             }
             finally
             {
-                if (cmd != null) conn.Dispose();
+                if (cmd != null) cmd.Dispose();
                 if (conn != null) conn.Close();
             }
         }
@@ -554,7 +554,7 @@ namespace Library.Business
             }
             finally
             {
-                if (cmd != null) conn.Dispose();
+                if (cmd != null) cmd.Dispose();
                 if (conn != null) conn.Close();
             }
         }
@@ -582,7 +582,7 @@ namespace Library.Business
             }
             finally
             {
-                if (cmd != null) conn.Dispose();
+                if (cmd != null) cmd.Dispose();
                 if (conn != null) conn.Close();
             }
         }
@@ -609,7 +609,7 @@ namespace Library.Business
             }
             finally
             {
-                if (cmd != null) conn.Dispose();
+                if (cmd != null) cmd.Dispose();
                 if (conn != null) conn.Close();
             }
         }
@@ -627,7 +627,7 @@ namespace Library.Business
                     STT++;
                     ID_Form_find = dr[fn_ID_Form].ToString();
                     ViTriRec = STT;
-                    doUpdateList();
+                    if (doUpdateList() == -1) return false;
                 }
                 return true;
             }

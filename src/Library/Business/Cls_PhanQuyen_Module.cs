@@ -359,7 +359,7 @@ namespace Library.Business
             }
             finally
             {
-                if (myCommand != null) myConnect.Dispose();
+                if (myCommand != null) myCommand.Dispose();
                 if (myConnect != null) myConnect.Close();
             }
 
@@ -385,7 +385,7 @@ namespace Library.Business
             }
             finally
             {
-                if (myCommand != null) myConnect.Dispose();
+                if (myCommand != null) myCommand.Dispose();
                 if (myConnect != null) myConnect.Close();
             }
         }
@@ -415,7 +415,7 @@ namespace Library.Business
             }
             finally
             {
-                if (myCommand != null) myConnect.Dispose();
+                if (myCommand != null) myCommand.Dispose();
                 if (myConnect != null) myConnect.Close();
             }
         }
@@ -443,7 +443,7 @@ namespace Library.Business
             }
             finally
             {
-                if (myCommand != null) myConnect.Dispose();
+                if (myCommand != null) myCommand.Dispose();
                 if (myConnect != null) myConnect.Close();
             }
         }
@@ -468,7 +468,7 @@ namespace Library.Business
             }
             finally
             {
-                if (myCommand != null) myConnect.Dispose();
+                if (myCommand != null) myCommand.Dispose();
                 if (myConnect != null) myConnect.Close();
             }
         }
@@ -493,7 +493,7 @@ namespace Library.Business
             }
             finally
             {
-                if (myCommand != null) myConnect.Dispose();
+                if (myCommand != null) myCommand.Dispose();
                 if (myConnect != null) myConnect.Close();
             }
         }

@@ -419,7 +419,7 @@ namespace Library.Business
 			}
 			finally {
 				if ( sqlCommand != null )
-					sqlConnection.Dispose();
+					sqlCommand.Dispose();
 				if ( sqlConnection != null )
 					sqlConnection.Close();
 			}
@@ -447,7 +447,7 @@ namespace Library.Business
 			}
 			finally {
 				if ( sqlCommand != null )
-					sqlConnection.Dispose();
+					sqlCommand.Dispose();
 				if ( sqlConnection != null )
 					sqlConnection.Close();
 			}
@@ -475,7 +475,7 @@ namespace Library.Business
 			}
 			finally {
 				if ( sqlCommand != null )
-					sqlConnection.Dispose();
+					sqlCommand.Dispose();
 				if ( sqlConnection != null )
 					sqlConnection.Close();
 			}
@@ -502,7 +502,7 @@ namespace Library.Business
 			}
 			finally {
 				if ( sqlCommand != null )
-					sqlConnection.Dispose();
+					sqlCommand.Dispose();
 				if ( sqlConnection != null )
 					sqlConnection.Close();
 			}
@@ -529,7 +529,7 @@ namespace Library.Business
 			}
 			finally {
 				if ( sqlCommand != null )
-					sqlConnection.Dispose();
+					sqlCommand.Dispose();
 				if ( sqlConnection != null )
 					sqlConnection.Close();
 			}
@@ -555,7 +555,7 @@ namespace Library.Business
 			}
 			finally {
 				if ( sqlCommand != null )
-					sqlConnection.Dispose();
+					sqlCommand.Dispose();
 				if ( sqlConnection != null )
 					sqlConnection.Close();
 			}

@@ -678,7 +678,7 @@ namespace Library.Business
             finally
             {
                 if (cmdObj != null)
-                    cnnObj.Dispose();
+                    cmdObj.Dispose();
                 if (cnnObj != null)
                     cnnObj.Close();
             }
@@ -708,7 +708,7 @@ namespace Library.Business
             finally
             {
                 if (cmdObj != null)
-                    cnnObj.Dispose();
+                    cmdObj.Dispose();
                 if (cnnObj != null)
                     cnnObj.Close();
             }
@@ -737,7 +737,7 @@ namespace Library.Business
             finally
             {
                 if (cmdObj != null)
-                    cnnObj.Dispose();
+                    cmdObj.Dispose();
                 if (cnnObj != null)
                     cnnObj.Close();
             }
@@ -765,7 +765,7 @@ namespace Library.Business
             finally
             {
                 if (cmdObj != null)
-                    cnnObj.Dispose();
+                    cmdObj.Dispose();
                 if (cnnObj != null)
                     cnnObj.Close();
             }
@@ -794,7 +794,7 @@ namespace Library.Business
             finally
             {
                 if (cmdObj != null)
-                    cnnObj.Dispose();
+                    cmdObj.Dispose();
                 if (cnnObj != null)
                     cnnObj.Close();
             }
@@ -820,7 +820,7 @@ namespace Library.Business
             finally
             {
                 if (cmdObj != null)
-                    cnnObj.Dispose();
+                    cmdObj.Dispose();
                 if (cnnObj != null)
                     cnnObj.Close();
             }

@@ -522,7 +522,7 @@ namespace Library.Business
             }
             finally
             {
-                if (comm != null) conn.Dispose();
+                if (comm != null) comm.Dispose();
                 if (conn != null) conn.Close();
             }
         }
@@ -556,7 +556,7 @@ namespace Library.Business
             }
             finally
             {
-                if (comm != null) conn.Dispose();
+                if (comm != null) comm.Dispose();
                 if (conn != null) conn.Close();
             }
         }
@@ -588,7 +588,7 @@ namespace Library.Business
             }
             finally
             {
-                if (comm != null) conn.Dispose();
+                if (comm != null) comm.Dispose();
                 if (conn != null) conn.Close();
             }
         }
@@ -616,7 +616,7 @@ namespace Library.Business
             }
             finally
             {
-                if (comm != null) conn.Dispose();
+                if (comm != null) comm.Dispose();
                 if (conn != null) conn.Close();
             }
         }
@@ -643,7 +643,7 @@ namespace Library.Business
             }
             finally
             {
-                if (comm != null) conn.Dispose();
+                if (comm != null) comm.Dispose();
                 if (conn != null) conn.Close();
             }
         }
@@ -669,7 +669,7 @@ namespace Library.Business
             }
             finally
             {
-                if (comm != null) conn.Dispose();
+                if (comm != null) comm.Dispose();
                 if (conn != null) conn.Close();
             }
         }

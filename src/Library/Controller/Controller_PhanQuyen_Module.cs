@@ -98,7 +98,7 @@ namespace Library.Controller
             foreach (DataRow dr in lstDataRow)
             {
                 //Bỏ qua những dòng xóa
-                if (dr.RowState == DataRowState.Deleted) break;
+                if (dr.RowState == DataRowState.Deleted) continue;
                 string _ID_Module = dr["ID_Module"].ToString();
                 //Kiểm tra với dòng thêm mới, chỉ kiểm tra những dòng này
                 if (dr.RowState == DataRowState.Added)

@@ -90,7 +90,7 @@ namespace Library.Controller
             drc = dtData.GetChanges().Rows;
             foreach (DataRow dr in drc)
             {
-                if (dr.RowState == DataRowState.Deleted) break;
+                if (dr.RowState == DataRowState.Deleted) continue;
                 strvalue = dr["ID"].ToString();
                 if (dr.RowState == DataRowState.Added) { }
             }
