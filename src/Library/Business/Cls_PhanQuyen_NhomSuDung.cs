@@ -65,14 +65,12 @@ namespace Library.Business
 			SqlCommand sqlCommand = new SqlCommand("st_PhanQuyen_NhomSuDung_Count", sqlConnection);
 			sqlCommand.CommandType = CommandType.StoredProcedure;
 			sqlCommand.Parameters.Add("@Hidden", SqlDbType.Bit).Value = Hidden;
-			int num;
 			try {
 				sqlConnection.Open();
-				num = (int)sqlCommand.ExecuteScalar();
-				return num;
+				return (int)sqlCommand.ExecuteScalar();
 			}
 			catch ( SqlException ex ) {
-				new Log_DB().setLog("tbPhanQuyen_NhomSuDung", ex.Message);
+				new Log_DB().setLog(TABLE_NAME, ex.Message);
 				throw ex;
 			}
 			finally {
@@ -88,19 +86,16 @@ namespace Library.Business
 			SqlConnection sqlConnection = new AccessDB().Conn;
 			SqlCommand sqlCommand = new SqlCommand("st_PhanQuyen_NhomSuDung_Count_Key", sqlConnection);
 			sqlCommand.CommandType = CommandType.StoredProcedure;
-			bool result;
 			try {
 				sqlCommand.Parameters.Add("@NhomSuDung", SqlDbType.Int).Value = NhomSuDung;
 				sqlConnection.Open();
 				if((int)sqlCommand.ExecuteScalar() == 1 ) {
-					result = true;
-					return result;
+					return true;
 				}
-				result = false;
-				return result;
+				return false;
 			}
 			catch ( SqlException ex ) {
-				new Log_DB().setLog("tbPhanQuyen_NhomSuDung", ex.Message);
+				new Log_DB().setLog(TABLE_NAME, ex.Message);
 				throw ex;
 			}
 			finally {
@@ -116,19 +111,16 @@ namespace Library.Business
 			SqlConnection sqlConnection = new AccessDB().Conn;
 			SqlCommand sqlCommand = new SqlCommand("st_PhanQuyen_NhomSuDung_Count_Key", sqlConnection);
 			sqlCommand.CommandType = CommandType.StoredProcedure;
-			bool result;
 			try {
 				sqlCommand.Parameters.Add("@NhomSuDung", SqlDbType.Int).Value = key_NhomSuDung;
 				sqlConnection.Open();
 				if((int)sqlCommand.ExecuteScalar() == 1 ) {
-					result = true;
-					return result;
+					return true;
 				}
-				result = false;
-				return result;
+				return false;
 			}
 			catch ( SqlException ex ) {
-				new Log_DB().setLog("tbPhanQuyen_NhomSuDung", ex.Message);
+				new Log_DB().setLog(TABLE_NAME, ex.Message);
 				throw ex;
 			}
 			finally {
@@ -144,17 +136,15 @@ namespace Library.Business
 			SqlConnection sqlConnection = new AccessDB().Conn;
 			SqlCommand sqlCommand = new SqlCommand("Select Top 0 * From tbPhanQuyen_NhomSuDung", sqlConnection);
 			sqlCommand.CommandType = CommandType.Text;
-			DataTable result;
 			try {
 				SqlDataAdapter sqlDataAdapter = new SqlDataAdapter(sqlCommand);
 				DataTable dataTable = new DataTable();
 				sqlConnection.Open();
 				sqlDataAdapter.Fill(dataTable);
-				result = dataTable;
-				return result;
+				return dataTable;
 			}
 			catch ( SqlException ex ) {
-				new Log_DB().setLog("tbPhanQuyen_NhomSuDung", ex.Message);
+				new Log_DB().setLog(TABLE_NAME, ex.Message);
 				throw ex;
 			}
 			finally {
@@ -168,19 +158,17 @@ namespace Library.Business
 		public static DataTable getDataTable_My_Key()
 		{
 			SqlConnection sqlConnection = new AccessDB().Conn;
-			SqlCommand sqlCommand = new SqlCommand("st_PhanQuyen_NhomSuDung_SelectAll_Key", sqlConnection);
+			SqlCommand sqlCommand = new SqlCommand(st_PhanQuyen_NhomSuDung_SelectAll_Key, sqlConnection);
 			sqlCommand.CommandType = CommandType.StoredProcedure;
-			DataTable result;
 			try {
 				SqlDataAdapter sqlDataAdapter = new SqlDataAdapter(sqlCommand);
 				DataTable dataTable = new DataTable();
 				sqlConnection.Open();
 				sqlDataAdapter.Fill(dataTable);
-				result = dataTable;
-				return result;
+				return dataTable;
 			}
 			catch ( SqlException ex ) {
-				new Log_DB().setLog("tbPhanQuyen_NhomSuDung", ex.Message);
+				new Log_DB().setLog(TABLE_NAME, ex.Message);
 				throw ex;
 			}
 			finally {
@@ -259,19 +247,17 @@ namespace Library.Business
 		public static DataTable getDataTable_My()
 		{
 			SqlConnection sqlConnection = new AccessDB().Conn;
-			SqlCommand sqlCommand = new SqlCommand("st_PhanQuyen_NhomSuDung_SelectAll", sqlConnection);
+			SqlCommand sqlCommand = new SqlCommand(st_PhanQuyen_NhomSuDung_SelectAll, sqlConnection);
 			sqlCommand.CommandType = CommandType.StoredProcedure;
 			SqlDataAdapter sqlDataAdapter = new SqlDataAdapter(sqlCommand);
 			DataTable dataTable = new DataTable();
-			DataTable result;
 			try {
 				sqlConnection.Open();
 				sqlDataAdapter.Fill(dataTable);
-				result = dataTable;
-				return result;
+				return dataTable;
 			}
 			catch ( SqlException ex ) {
-				new Log_DB().setLog("tbPhanQuyen_NhomSuDung", ex.Message);
+				new Log_DB().setLog(TABLE_NAME, ex.Message);
 				throw ex;
 			}
 			finally {
@@ -292,15 +278,13 @@ namespace Library.Business
 			sqlCommand.Parameters.Add("@Hidden", SqlDbType.Bit).Value = Hidden;
 			SqlDataAdapter sqlDataAdapter = new SqlDataAdapter(sqlCommand);
 			DataTable dataTable = new DataTable();
-			DataTable result;
 			try {
 				sqlConnection.Open();
 				sqlDataAdapter.Fill(dataTable);
-				result = dataTable;
-				return result;
+				return dataTable;
 			}
 			catch ( SqlException ex ) {
-				new Log_DB().setLog("tbPhanQuyen_NhomSuDung", ex.Message);
+				new Log_DB().setLog(TABLE_NAME, ex.Message);
 				throw ex;
 			}
 			finally {
@@ -318,20 +302,18 @@ namespace Library.Business
 		public static DataTable getDataTable_My(int key_NhomSuDung)
 		{
 			SqlConnection sqlConnection = new AccessDB().Conn;
-			SqlCommand sqlCommand = new SqlCommand("st_PhanQuyen_NhomSuDung_SelectByID", sqlConnection);
+			SqlCommand sqlCommand = new SqlCommand(st_PhanQuyen_NhomSuDung_SelectByID, sqlConnection);
 			sqlCommand.CommandType = CommandType.StoredProcedure;
-			DataTable result;
 			try {
 				sqlConnection.Open();
 				sqlCommand.Parameters.Add("@NhomSuDung", SqlDbType.Int).Value = key_NhomSuDung;
 				SqlDataAdapter sqlDataAdapter = new SqlDataAdapter(sqlCommand);
 				DataTable dataTable = new DataTable();
 				sqlDataAdapter.Fill(dataTable);
-				result = dataTable;
-				return result;
+				return dataTable;
 			}
 			catch ( SqlException ex ) {
-				new Log_DB().setLog("tbPhanQuyen_NhomSuDung", ex.Message);
+				new Log_DB().setLog(TABLE_NAME, ex.Message);
 				throw ex;
 			}
 			finally {
@@ -347,20 +329,17 @@ namespace Library.Business
 			string cmdText = "SELECT Max(STT) FROM tbPhanQuyen_NhomSuDung";
 			SqlConnection sqlConnection = new AccessDB().Conn;
 			SqlCommand sqlCommand = new SqlCommand(cmdText, sqlConnection);
-			int result;
 			try {
 				sqlConnection.Open();
 				sqlCommand.CommandType = CommandType.Text;
 				string text = sqlCommand.ExecuteScalar().ToString();
 				if ( text == "" ) {
-					result = 0;
-					return result;
+					return 0;
 				}
-				result = int.Parse(text);
-				return result;
+				return int.Parse(text);
 			}
 			catch ( SqlException ex ) {
-				new Log_DB().setLog("tbPhanQuyen_NhomSuDung", ex.Message);
+				new Log_DB().setLog(TABLE_NAME, ex.Message);
 				throw ex;
 			}
 			finally {
@@ -375,23 +354,19 @@ namespace Library.Business
 		{
 			SqlConnection sqlConnection = new AccessDB().Conn;
 			SqlCommand sqlCommand = new SqlCommand("st_PhanQuyen_NhomSuDung_getIDbySTT", sqlConnection);
-			string result;
 			try {
 				sqlConnection.Open();
 				sqlCommand.CommandType = CommandType.StoredProcedure;
 				sqlCommand.Parameters.Add("@STT", SqlDbType.Int).Value = STT;
 				string text = sqlCommand.ExecuteScalar().ToString();
 				if ( text == "" ) {
-					result = "";
-					return result;
+					return "";
 				}
-				result = text;
-				return result;
+				return text;
 			}
 			catch ( SqlException ex ) {
-				new Log_DB().setLog("tbPhanQuyen_NhomSuDung", ex.Message);
-				result = "";
-				return result;
+				new Log_DB().setLog(TABLE_NAME, ex.Message);
+				return "";
 			}
 			finally {
 				if ( sqlCommand != null )
@@ -407,12 +382,10 @@ namespace Library.Business
 			SqlCommand sqlCommand = new SqlCommand("st_processSQL", sqlConnection);
 			sqlCommand.CommandType = CommandType.StoredProcedure;
 			sqlCommand.Parameters.Add("@sSQL", SqlDbType.NVarChar).Value = sSQL;
-			bool result;
 			try {
 				sqlConnection.Open();
 				sqlCommand.ExecuteNonQuery();
-				result = true;
-				return result;
+				return true;
 			}
 			catch ( SqlException ex ) {
 				throw ex;
@@ -428,9 +401,8 @@ namespace Library.Business
 		public int doInsert()
 		{
 			SqlConnection sqlConnection = new AccessDB().Conn;
-			SqlCommand sqlCommand = new SqlCommand("st_PhanQuyen_NhomSuDung_Insert", sqlConnection);
+			SqlCommand sqlCommand = new SqlCommand(st_PhanQuyen_NhomSuDung_Insert, sqlConnection);
 			sqlCommand.CommandType = CommandType.StoredProcedure;
-			int result;
 			try {
 				sqlCommand.Parameters.Add("@STT", SqlDbType.Int).Value = STT;
 				sqlCommand.Parameters.Add("@NhomSuDung", SqlDbType.Int).Value = NhomSuDung;
@@ -438,11 +410,10 @@ namespace Library.Business
 				sqlCommand.Parameters.Add("@Hidden", SqlDbType.Bit).Value = Hidden;
 				sqlConnection.Open();
 				sqlCommand.ExecuteNonQuery();
-				result = 1;
-				return result;
+				return 1;
 			}
 			catch ( SqlException ex ) {
-				new Log_DB().setLog("tbPhanQuyen_NhomSuDung", ex.Message);
+				new Log_DB().setLog(TABLE_NAME, ex.Message);
 				throw ex;
 			}
 			finally {
@@ -456,9 +427,8 @@ namespace Library.Business
 		public int doUpdate()
 		{
 			SqlConnection sqlConnection = new AccessDB().Conn;
-			SqlCommand sqlCommand = new SqlCommand("st_PhanQuyen_NhomSuDung_Update", sqlConnection);
+			SqlCommand sqlCommand = new SqlCommand(st_PhanQuyen_NhomSuDung_Update, sqlConnection);
 			sqlCommand.CommandType = CommandType.StoredProcedure;
-			int result;
 			try {
 				sqlConnection.Open();
 				sqlCommand.Parameters.Add("@STT", SqlDbType.Int).Value = STT;
@@ -466,11 +436,10 @@ namespace Library.Business
 				sqlCommand.Parameters.Add("@NhomSuDung", SqlDbType.Int).Value = NhomSuDung;
 				sqlCommand.Parameters.Add("@MoTa", SqlDbType.NVarChar).Value = MoTa;
 				sqlCommand.ExecuteNonQuery();
-				result = 1;
-				return result;
+				return 1;
 			}
 			catch ( SqlException ex ) {
-				new Log_DB().setLog("tbPhanQuyen_NhomSuDung", ex.Message);
+				new Log_DB().setLog(TABLE_NAME, ex.Message);
 				throw ex;
 			}
 			finally {
@@ -487,17 +456,15 @@ namespace Library.Business
 			string cmdText = "Update tbPhanQuyen_NhomSuDung Set NhomSuDung=@NhomSuDung_New Where NhomSuDung=@NhomSuDung_old";
 			SqlCommand sqlCommand = new SqlCommand(cmdText, sqlConnection);
 			sqlCommand.CommandType = CommandType.Text;
-			int result;
 			try {
 				sqlCommand.Parameters.Add("@NhomSuDung_New", SqlDbType.Int).Value = Key_NhomSuDung_New;
 				sqlCommand.Parameters.Add("@NhomSuDung_old", SqlDbType.Int).Value = Key_NhomSuDung_Old;
 				sqlConnection.Open();
 				sqlCommand.ExecuteNonQuery();
-				result = 1;
-				return result;
+				return 1;
 			}
 			catch ( SqlException ex ) {
-				new Log_DB().setLog("tbPhanQuyen_NhomSuDung", ex.Message);
+				new Log_DB().setLog(TABLE_NAME, ex.Message);
 				throw ex;
 			}
 			finally {
@@ -511,21 +478,18 @@ namespace Library.Business
 		public int doUpdateHidden()
 		{
 			SqlConnection sqlConnection = new AccessDB().Conn;
-			SqlCommand sqlCommand = new SqlCommand("st_PhanQuyen_NhomSuDung_Update_Hidden", sqlConnection);
+			SqlCommand sqlCommand = new SqlCommand(st_PhanQuyen_NhomSuDung_Update_Hidden, sqlConnection);
 			sqlCommand.CommandType = CommandType.StoredProcedure;
-			int result;
 			try {
 				sqlCommand.Parameters.Add("@NhomSuDung", SqlDbType.Int).Value = NhomSuDung_find;
 				sqlCommand.Parameters.Add("@Hidden", SqlDbType.Bit).Value = Hidden;
 				sqlConnection.Open();
 				sqlCommand.ExecuteNonQuery();
-				result = 1;
-				return result;
+				return 1;
 			}
 			catch ( SqlException ex ) {
-				new Log_DB().setLog("tbPhanQuyen_NhomSuDung", ex.Message);
-				result = -1;
-				return result;
+				new Log_DB().setLog(TABLE_NAME, ex.Message);
+				return -1;
 			}
 			finally {
 				if ( sqlCommand != null )
@@ -538,20 +502,17 @@ namespace Library.Business
 		public int doDelete()
 		{
 			SqlConnection sqlConnection = new AccessDB().Conn;
-			SqlCommand sqlCommand = new SqlCommand("st_PhanQuyen_NhomSuDung_Delete", sqlConnection);
+			SqlCommand sqlCommand = new SqlCommand(st_PhanQuyen_NhomSuDung_Delete, sqlConnection);
 			sqlCommand.CommandType = CommandType.StoredProcedure;
-			int result;
 			try {
 				sqlCommand.Parameters.Add("@NhomSuDung", SqlDbType.Int).Value = NhomSuDung_find;
 				sqlConnection.Open();
 				sqlCommand.ExecuteNonQuery();
-				result = 1;
-				return result;
+				return 1;
 			}
 			catch ( SqlException ex ) {
-				new Log_DB().setLog("tbPhanQuyen_NhomSuDung", ex.Message);
-				result = -1;
-				return result;
+				new Log_DB().setLog(TABLE_NAME, ex.Message);
+				return -1;
 			}
 			finally {
 				if ( sqlCommand != null )
