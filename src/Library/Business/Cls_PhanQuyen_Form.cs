@@ -87,8 +87,7 @@ namespace Library.Business
             try
             {
                 conn.Open();
-                int i = (int)cmd.ExecuteScalar();
-                return i;
+                return (int)cmd.ExecuteScalar();
             }
             catch (SqlException ex)
             {

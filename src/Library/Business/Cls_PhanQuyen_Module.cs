@@ -85,8 +85,7 @@ namespace Library.Business
             try
             {
                 myConnect.Open();
-                Int32 rowAffected = (Int32)myCommand.ExecuteScalar();
-                return rowAffected;
+                return (Int32)myCommand.ExecuteScalar();
             }
             catch (SqlException e)
             {

@@ -118,8 +118,7 @@ namespace Library.Business
             try
             {
                 cnnObj.Open();
-                int i = (int)cmdObj.ExecuteScalar();
-                return i;
+                return (int)cmdObj.ExecuteScalar();
             }
             catch (SqlException ex)
             {

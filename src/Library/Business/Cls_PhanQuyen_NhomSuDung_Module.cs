@@ -108,8 +108,7 @@ namespace Library.Business
             try
             {
                 cnnObj.Open();
-                int i = (int)cmdObj.ExecuteScalar();
-                return i;
+                return (int)cmdObj.ExecuteScalar();
             }
             catch (SqlException ex)
             {
@@ -465,8 +464,7 @@ namespace Library.Business
             try
             {
                 cnnObj.Open();
-                int i = (int)cmdObj.ExecuteScalar();
-                return i;
+                return (int)cmdObj.ExecuteScalar();
             }
             catch (SqlException ex)
             {
@@ -553,8 +551,7 @@ namespace Library.Business
             try
             {
                 cnnObj.Open();
-                int i = (int)cmdObj.ExecuteScalar();
-                return i;
+                return (int)cmdObj.ExecuteScalar();
             }
             catch (SqlException ex)
             {
@@ -641,8 +638,7 @@ namespace Library.Business
             try
             {
                 cnnObj.Open();
-                int i = (int)cmdObj.ExecuteScalar();
-                return i;
+                return (int)cmdObj.ExecuteScalar();
             }
             catch (SqlException ex)
             {
