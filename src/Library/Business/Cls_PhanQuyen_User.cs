@@ -132,9 +132,7 @@ namespace Library.Business
             try
             {
                 conn.Open();
-                int _result;
-                _result = (int)comm.ExecuteScalar();
-                return _result;
+                return (int)comm.ExecuteScalar();
             }
             catch (SqlException e)
             {
