@@ -50,7 +50,7 @@ namespace Library.Business
             try
             {
                 string strSql = "UPDATE tbPhanQuyen_User Set Password=@Password WHERE UserName=@UserName";
-                SqlParameter _userName = new SqlParameter(Cls_PhanQuyen_User.fn_UserName, SqlDbType.NVarChar, 100);
+                SqlParameter _userName = new SqlParameter(Cls_PhanQuyen_User.fn_UserName, SqlDbType.NVarChar, Cls_PhanQuyen_User.len_UserName);
                 _userName.Value = userName;
                 SqlParameter _password = new SqlParameter(Cls_PhanQuyen_User.fn_Password, SqlDbType.NVarChar, Cls_PhanQuyen_User.len_Password);
                 _password.Value = matKhauMoi;
