@@ -37,16 +37,14 @@ namespace Library.Controller
         {
             try
             {
-                DataRow dr;
                 Cls_PhanQuyen_Module myPhanQuyen_Module;
                 // GetChanges returns null when nothing was added, modified or deleted; the save
                 // then reports false without touching the database.
                 if (dtData.GetChanges() == null) return false;
                 // GetChanges builds a copy, so row states in dtData stay as they are after saving;
                 // the caller decides when to accept changes.
-                foreach (DataRow dr_loopvariable in dtData.GetChanges().Rows)
+                foreach (DataRow dr in dtData.GetChanges().Rows)
                 {
-                    dr = dr_loopvariable;
                     myPhanQuyen_Module = new Cls_PhanQuyen_Module();
                     switch (dr.RowState)
                     {
