@@ -95,9 +95,7 @@ namespace RenviRex
         }
         public static string Get_CauXinChao()
         {
-            string _name;
-            _name = "Xin chào: " + HoTenNguoiDung;
-            return _name;
+            return "Xin chào: " + HoTenNguoiDung;
         }
     }
 }
